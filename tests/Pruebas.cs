@@ -12,7 +12,7 @@ using Xunit;
 public class Pruebas
 {
 	static string palabra, pedido;
-	static int estado;
+	static int estado = 200;
 	static readonly StringWriter log = new();
 
 	static Pruebas()
@@ -46,12 +46,12 @@ public class Pruebas
 	static void Jugar(string word, params string[] botones)
 	{
 		palabra = word;
-		estado = 200;
 		Registro();
 		Application.LoadLevel(0);
 		Inicio.Clic("English");
 		foreach (var b in botones)
 			Inicio.Clic(b);
+		estado = 200;
 	}
 
 	static bool Activo(string objeto) => GameObject.Find(objeto).activeSelf;
@@ -152,11 +152,8 @@ public class Pruebas
 	[Fact]
 	public void PedidoFallido()
 	{
-		palabra = "GATO";
 		estado = 500;
-		Application.LoadLevel(0);
-		Inicio.Clic("English");
-		Inicio.Clic("G");
+		Jugar("GATO", "G");
 		Assert.False(Marca("G/Si"));
 		Assert.Empty(Tablero ?? "");
 	}
