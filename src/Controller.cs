@@ -37,6 +37,7 @@ public	GoogleMobileAdsDemoScript G;
 	public UILabel lblResultado;
 	string palabraBuscada = "SANTIAGO";
 	string letrasDescubiertas = string.Empty;
+	string letrasPresionadas = string.Empty;
 	AudioSource audioSource;
 
 	// Use this for initialization
@@ -124,6 +125,7 @@ public void VentanaOut()
 			JSONNode jsonNodePalabra = JSONNode.Parse(archivo);	
 			palabraBuscada = (string)jsonNodePalabra["palabra"];	 					
 			letrasDescubiertas = String.Empty;
+			letrasPresionadas = String.Empty;
 
 			Debug.Log("la palabra es "+palabraBuscada);
 			palabraCargada = true;	
@@ -200,12 +202,16 @@ public void VentanaOut()
 	// cada vez que presiona una letra, esta se compara con la que se encep ta generando un evento de descubub pirmiento o error
 	public void PresionaLetra(GameObject go)
 		{
-			// Input is ignored until the server word is parsed and after the round ends.
+			// Input is ignored until the server word is parsed, after the round ends and for a
+			// letter already pressed.
 			if (!finPartida && palabraCargada) {														
 				
 				// The button's child label supplies the letter, matched case-sensitively against
 				// the word.
 				string letra = GameObject.Find(go.name + "/Label").GetComponent<UILabel>().text;
+				if (letrasPresionadas.Contains(letra))
+					return;
+				letrasPresionadas += letra;
 			
 				//Si la letr contiene el sonido de tecla OK y la mustro en el casillero
 				if (palabraBuscada.Contains(letra)) {

@@ -88,9 +88,11 @@ public class Pruebas
 	[Fact]
 	public void LetraErrada()
 	{
-		Jugar("GATO", "B");
+		Jugar("GATO", "B", "B");
 		Assert.True(Marca("B/No"));
-		Assert.Contains("CrossFade Take 002", Registro());
+		var registro = Registro();
+		Assert.Contains("CrossFade Take 002", registro);
+		Assert.DoesNotContain("Take 003", registro);
 	}
 
 	[Fact]
@@ -163,7 +165,7 @@ public class Pruebas
 	[InlineData("GATOS", 1)]
 	public void Estrellas(string word, int estrellas)
 	{
-		Jugar(word, "BCD".Concat(word).Select(l => l.ToString()).ToArray());
+		Jugar(word, "BCDG".Concat(word).Select(l => l.ToString()).ToArray());
 		Assert.Equal(estrellas, Inicio.Estrellas());
 	}
 }
