@@ -68,7 +68,7 @@ public	GoogleMobileAdsDemoScript G;
 
 public void VentanaOut()
 		{
-			GameObject.Find(ventanaGanaste.gameObject.name + "/fondo").GetComponent<TweenPosition>().Play(false);
+			GameObject.Find(ventanaGanaste.name + "/fondo").GetComponent<TweenPosition>().Play(false);
 			
 			G.DestroyBanner();
 			G.ShowInterstitial();
@@ -114,7 +114,7 @@ public void VentanaOut()
 			// On a failed request palabraCargada stays false, so letter presses are ignored.
 			if (www.error == null) {			
 				Debug.Log("WWW Ok!: " + www.text);		    
-				Parsear (www.text.ToString());
+				Parsear (www.text);
 			} else {			
 				Debug.Log("WWW Error: "+ www.error);		       
 			}
@@ -123,7 +123,7 @@ public void VentanaOut()
 	void Parsear(string archivo)
 		{
 			JSONNode jsonNodePalabra = JSONNode.Parse(archivo);	
-			palabraBuscada = (string)jsonNodePalabra["palabra"];	 					
+			palabraBuscada = jsonNodePalabra["palabra"];	 					
 			letrasDescubiertas = String.Empty;
 			letrasPresionadas = String.Empty;
 
@@ -176,7 +176,7 @@ public void VentanaOut()
 					estrella2.SetActive(true);
 					estrella3.SetActive(true);
 				
-				} else if (sizeLetrasElegistes <= (4)) {
+				} else if (sizeLetrasElegistes <= 4) {
 
 			estrella1.SetActive(true);
 					estrella2.SetActive(true);
@@ -295,7 +295,7 @@ public void VentanaOut()
 			ventanaGanaste.SetActive(true);
 			// The window slides in after the final clip; VentanaOut plays the same tween in
 			// reverse.
-			GameObject.Find(ventanaGanaste.gameObject.name + "/fondo").GetComponent<TweenPosition>().Play(true);
+			GameObject.Find(ventanaGanaste.name + "/fondo").GetComponent<TweenPosition>().Play(true);
 			
 		}
 		

@@ -26,7 +26,6 @@ namespace UnityEngine
 			escena.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		public void SetActive(bool valor) => activeSelf = valor;
 		public T GetComponent<T>() where T : Component => componentes.OfType<T>().FirstOrDefault();
 
