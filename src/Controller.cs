@@ -141,13 +141,11 @@ public void VentanaOut()
 		
 			int letraxPalabra = palabraBuscada.Length;
 		
-			char[] letras2 = palabraBuscada.ToCharArray();			
-		
 			for (int i = 0; i < letraxPalabra; i++) {
 
 				// Each word character is looked up in the guessed-letter string, so one correct
 				// press reveals every occurrence.
-				if (letras.Contains(letras2[i].ToString())) {
+				if (letras.Contains(palabraBuscada[i].ToString())) {
 								labelCasillero.text += " " + palabraBuscada[i] + " ";
 				} else {
 						labelCasillero.text += " - ";
