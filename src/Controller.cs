@@ -102,9 +102,9 @@ public void VentanaOut()
 			WWWForm form = new WWWForm();
 			form.AddField("idioma",MySingleton.Instance.idioma);
 			
-			WWW revision1WWW  = new WWW(buscarPalabrasURL, form);
+			WWW palabraWWW = new WWW(buscarPalabrasURL, form);
 			Debug.Log("esta usando el idioma "+MySingleton.Instance.idioma);
-			StartCoroutine(WaitForRequestPalabra(revision1WWW));	
+			StartCoroutine(WaitForRequestPalabra(palabraWWW));	
 		}
 		
 	IEnumerator WaitForRequestPalabra(WWW www)
