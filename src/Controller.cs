@@ -197,7 +197,7 @@ public void VentanaOut()
 	
 		
 		
-	// cada vez que presiona una letra, esta se compara con la que se encep ta generando un evento de descubub pirmiento o error
+	// cada vez que presiona una letra, esta se compara con la palabra buscada generando un evento de descubrimiento o error
 	public void PresionaLetra(GameObject go)
 		{
 			// Input is ignored until the server word is parsed, after the round ends and for a
